@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace BraraVel
 {
@@ -10,7 +11,7 @@ namespace BraraVel
         public int Width;
         public int Height;
         public int BitsPerPixel;
-        public IntPtr Bits;
+        [MarshalAs(UnmanagedType.SysInt)] public IntPtr Bits;
         public int Stride;
     }
 }
