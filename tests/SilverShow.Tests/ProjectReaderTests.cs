@@ -50,5 +50,24 @@ namespace SilverShow.Tests {
       Assert.Equal(20, ((TextBlock)Label.Child).FontSize);
       Assert.Empty(Project.Items[1].ComponentList);
     }
+    [Fact]
+    public void LabelFontStyleIsReadFromTheFontElement() {
+      string Label = ProjectText.Component("TSlideLabel", "Caption=\"Hi\"><Font Name=\"Arial\" Height=\"-20\" Style=\"[fsBold,fsItalic]\"/>");
+      SlideProject Project = ProjectReader.CreateProjectFromString(ProjectText.Of(ProjectText.Slide("", "", Label)));
+
+      var Text = (TextBlock)((Border)Project.Items[0].ComponentList[0]).Child;
+      Assert.Equal(FontWeights.Bold, Text.FontWeight);
+      Assert.Equal(FontStyles.Italic, Text.FontStyle);
+    }
+
+    [Fact]
+    public void MotionItemWithoutDurationLastsTheDefault() {
+      string Motion = "<MotionProperties EffectType=\"metCustom\"><CustomItem/><EffectCollection><Items><Item Duration=\"1500\"/></Items></EffectCollection></MotionProperties>";
+      SlideProject Project = ProjectReader.CreateProjectFromString(ProjectText.Of(ProjectText.Slide("", Motion)));
+
+      MotionEffectProperties Properties = Project.Items[0].SlideProperties.MotionEffectProperties;
+      Assert.Equal(MotionEffectProperties.DefaultDuration, Properties.CustomItem.Duration);
+      Assert.Equal(TimeSpan.FromMilliseconds(1500), Properties.EffectList[0].Duration);
+    }
   }
 }

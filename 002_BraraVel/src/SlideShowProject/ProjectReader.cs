@@ -184,7 +184,7 @@ namespace SlideShowProject
             CaptionProperties.TextProperties.FontSize = Math.Abs(Parsers.ParseDouble(ComponentPropertiesElement.GetAttrByPath("Font.Height"), 16.0));
             // Bold and italic are taken from the style set. Underline and strike-out are parsed
             // but not used here.
-            DelphiFontStyle FontStyle = ParseFontStyle(ComponentPropertiesElement.GetAttr("Font.Style"));
+            DelphiFontStyle FontStyle = ParseFontStyle(ComponentPropertiesElement.GetAttrByPath("Font.Style"));
             CaptionProperties.TextProperties.FontStyle = (FontStyle & DelphiFontStyle.fsItalic) != 0 ? FontStyles.Italic : FontStyles.Normal;
             CaptionProperties.TextProperties.FontWeight = (FontStyle & DelphiFontStyle.fsBold) != 0 ? FontWeights.Bold : FontWeights.Normal;
             CaptionProperties.TextProperties.ForeColor = Parsers.ParseColor(ComponentPropertiesElement.GetAttr("TextColor"), TextProperties.DefaultForeColor);
@@ -457,7 +457,7 @@ namespace SlideShowProject
             {
                 // This Duration is in milliseconds, unlike the tick values used for slides and
                 // transitions.
-                Item.Duration = TimeSpan.FromMilliseconds(Parsers.ParseDouble(ItemElement.GetAttr("Duration"), MotionEffectProperties.DefaultDuration.Milliseconds));
+                Item.Duration = TimeSpan.FromMilliseconds(Parsers.ParseDouble(ItemElement.GetAttr("Duration"), MotionEffectProperties.DefaultDuration.TotalMilliseconds));
                 Item.DurationType = MotionEffectDurationTypeStringConverter.Convert(ItemElement.GetAttr("DurationType"), MotionEffectDurationType.Default);
 
                 Item.StartingPosition = ReadMotionEffectPosition(ItemElement.Element("StartingPosition"));
