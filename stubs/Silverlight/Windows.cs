@@ -5,6 +5,8 @@ using System.Collections.Generic;
 
 namespace System.Windows {
   public class DependencyProperty {
+    public static readonly object UnsetValue = new object();
+
     internal DependencyProperty(object ADefaultValue) {
       DefaultValue = ADefaultValue;
     }
@@ -18,6 +20,11 @@ namespace System.Windows {
     public object GetValue(DependencyProperty Property) {
       object Value;
       return Values.TryGetValue(Property, out Value) ? Value : Property.DefaultValue;
+    }
+
+    public object ReadLocalValue(DependencyProperty Property) {
+      object Value;
+      return Values.TryGetValue(Property, out Value) ? Value : DependencyProperty.UnsetValue;
     }
 
     public void SetValue(DependencyProperty Property, object Value) {
