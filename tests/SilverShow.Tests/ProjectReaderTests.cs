@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using SlideShowProject;
 using Xunit;
 
@@ -68,6 +69,83 @@ namespace SilverShow.Tests {
       MotionEffectProperties Properties = Project.Items[0].SlideProperties.MotionEffectProperties;
       Assert.Equal(MotionEffectProperties.DefaultDuration, Properties.CustomItem.Duration);
       Assert.Equal(TimeSpan.FromMilliseconds(1500), Properties.EffectList[0].Duration);
+    }
+    static SlideProject Read(params string[] Slides) {
+      return ProjectReader.CreateProjectFromString(ProjectText.Of(string.Concat(Slides)));
+    }
+
+    static string Background(string Attributes) {
+      return ProjectText.Slide("", "<BackgroundProperties " + Attributes + "/>");
+    }
+
+    [Fact]
+    public void BackgroundKinds() {
+      string Picture = "BackgroundType=\"btPicture\" SolidBackColor=\"#FF112233\" PictureViewMode=";
+      SlideProject Project = Read(Background(Picture + "\"vmTile\" PictureFilePath=\"p\\b.png\""), Background(Picture + "\"vmFit\" PictureFilePath=\"b.png\""),
+        Background(Picture + "\"vmStretch\" PictureFilePath=\"b.png\""), Background(Picture + "\"vmCropToFill\" PictureFilePath=\"b.png\""),
+        Background(Picture + "\"vmTile\" PictureFilePath=\"\""), Background("BackgroundType=\"btTransparent\""), ProjectText.Slide(""));
+
+      Brush[] Brushes = Project.Items.Select(Item => Item.SlideProperties.BackgroundProperties.FillBrush).ToArray();
+      Assert.Equal(new[] { Stretch.None, Stretch.None, Stretch.Uniform, Stretch.UniformToFill },
+        Brushes.Take(4).Select(Brush => ((ImageBrush)Brush).Stretch));
+      Assert.Equal("p/b.png", ((BitmapImage)((ImageBrush)Brushes[0]).ImageSource).UriSource.OriginalString);
+      Assert.Equal(Color.FromArgb(255, 0x11, 0x22, 0x33), ((SolidColorBrush)Brushes[4]).Color);
+      Assert.Null(Brushes[5]);
+      Assert.Null(Brushes[6]);
+    }
+
+    [Fact]
+    public void PictureMarginsOnlyWithUseMargins() {
+      string Margins = "<Margins Left=\"1\" Top=\"2\" Right=\"3\" Bottom=\"4\"/>";
+      SlideProject Project = Read(
+        ProjectText.Slide("", "<PictureAdornmentProperties UseMargins=\"True\" PaddingThickness=\"6\">" + Margins + "</PictureAdornmentProperties>"),
+        ProjectText.Slide("", "<PictureAdornmentProperties UseMargins=\"False\">" + Margins + "</PictureAdornmentProperties>"));
+
+      PictureAdornmentProperties WithMargins = Project.Items[0].SlideProperties.PictureAdornmentProperties;
+      Assert.Equal(new Thickness(1, 2, 3, 4), WithMargins.Margin);
+      Assert.Equal(new Thickness(6), WithMargins.Padding);
+      Assert.Equal(new Thickness(0), Project.Items[1].SlideProperties.PictureAdornmentProperties.Margin);
+    }
+
+    [Fact]
+    public void ComponentsArePlacedFromTheirAnchor() {
+      string Placed = "Left=\"600\" Top=\"500\" Width=\"80\" Height=\"60\"><ImageFilePath FilePath=\"a.png\"/><PositionRelation ";
+      SlideProject Project = Read(ProjectText.Slide("", "",
+        ProjectText.Component("TSlideImageBox", Placed + "Horizontal=\"hrCenter\" Vertical=\"vrCenter\"/>")
+        + ProjectText.Component("TSlideImageBox", Placed + "Horizontal=\"hrRight\" Vertical=\"vrBottom\"/>")));
+
+      var Centred = (Image)Project.Items[0].ComponentList[0];
+      Assert.Equal(new Thickness(200, 200, 0, 0), Centred.Margin);
+      Assert.Equal((HorizontalAlignment.Center, VerticalAlignment.Center), (Centred.HorizontalAlignment, Centred.VerticalAlignment));
+      Assert.Equal((80.0, 60.0), (Centred.Width, Centred.Height));
+      var Corner = (Image)Project.Items[0].ComponentList[1];
+      Assert.Equal(new Thickness(-200, -100, 0, 0), Corner.Margin);
+      Assert.Equal((HorizontalAlignment.Right, VerticalAlignment.Bottom), (Corner.HorizontalAlignment, Corner.VerticalAlignment));
+    }
+
+    [Fact]
+    public void LinksFollowThePageAndVideosFillTheSlide() {
+      SlideProject Project = Read(ProjectText.Slide("", "",
+        ProjectText.Component("TSlideLinkLabel", "Caption=\"More\" Link=\"more/page.html\" Left=\"5\">")
+        + ProjectText.Component("TSlideVideoBox", "Left=\"5\" Top=\"5\" FillSlideArea=\"True\" StretchVideo=\"True\"><VideoFilePath FilePath=\"v\\a.wmv\"/>")));
+
+      var Link = (HyperlinkButton)((Border)Project.Items[0].ComponentList[0]).Child;
+      Assert.Equal(new Uri(System.Windows.Browser.HtmlPage.Document.DocumentUri, "more/page.html"), Link.NavigateUri);
+      Assert.True(Link.NavigateUri.IsAbsoluteUri);
+      var Video = (MediaElement)Project.Items[0].ComponentList[1];
+      Assert.Equal("v/a.wmv", Video.Source.OriginalString);
+      Assert.Equal(new Thickness(0), Video.Margin);
+      Assert.Equal((HorizontalAlignment.Stretch, VerticalAlignment.Stretch), (Video.HorizontalAlignment, Video.VerticalAlignment));
+      Assert.Equal(Stretch.UniformToFill, Video.Stretch);
+    }
+
+    [Fact]
+    public void ToolbarCommandsSkipUnknownNamesAndMalformedTextFails() {
+      SlideProject Project = ProjectReader.CreateProjectFromString(ProjectText.Of("", ProjectText.NoMusic
+        + "<ProjectProperties ToolbarCommands=\"[fcPrev,fcDance,fcMute]\"><ThumbPanelProperties/></ProjectProperties>"));
+      Assert.Equal(FullScreenCommands.fcPrev | FullScreenCommands.fcMute, Project.ProjectProperties.ToolbarCommands);
+
+      Assert.ThrowsAny<System.Xml.XmlException>(() => ProjectReader.CreateProjectFromString("<Project><SlideShow>"));
     }
   }
 }
