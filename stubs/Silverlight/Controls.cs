@@ -25,17 +25,6 @@ namespace System.Windows.Controls {
       FrameworkElement.Release(this[index]);
       base.RemoveItem(index);
     }
-
-    protected override void SetItem(int index, UIElement item) {
-      Owner.Adopt(item);
-      FrameworkElement.Release(this[index]);
-      base.SetItem(index, item);
-    }
-
-    protected override void ClearItems() {
-      foreach (UIElement Item in this) FrameworkElement.Release(Item);
-      base.ClearItems();
-    }
   }
 
   public class Panel: FrameworkElement {

@@ -30,22 +30,19 @@ namespace System.Windows.Media.Glitz {
   }
 
   /// <summary>
-  /// Animates a dependency property from its current value to To over Duration.
+  /// Animates a dependency property from its current value to To over the duration; with no frame
+  /// clock only the end value is applied.
   /// </summary>
   public class DoubleAnimation: ProceduralAnimation {
     private readonly DependencyObject Target;
     private readonly DependencyProperty Property;
+    private readonly double To;
 
     public DoubleAnimation(DependencyObject ATarget, DependencyProperty AProperty, TimeSpan ADuration, double ATo) {
       Target = ATarget;
       Property = AProperty;
-      Duration = ADuration;
       To = ATo;
     }
-
-    public TimeSpan Duration { get; private set; }
-
-    public double To { get; private set; }
 
     internal override void Finish() {
       Target.SetValue(Property, To);
