@@ -18,8 +18,8 @@ namespace System.Windows {
     private Dictionary<DependencyProperty, object> Values = new Dictionary<DependencyProperty, object>();
 
     public object GetValue(DependencyProperty Property) {
-      object Value;
-      return Values.TryGetValue(Property, out Value) ? Value : Property.DefaultValue;
+      object Value = ReadLocalValue(Property);
+      return Value == DependencyProperty.UnsetValue ? Property.DefaultValue : Value;
     }
 
     public object ReadLocalValue(DependencyProperty Property) {
