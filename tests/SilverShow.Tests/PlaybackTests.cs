@@ -7,8 +7,8 @@ using Xunit;
 namespace SilverShow.Tests {
   public class PlaybackTests {
     [Theory]
-    [InlineData(AnimationEffectDirection.Forward, 1.0, 0.0)]
-    [InlineData(AnimationEffectDirection.Reverse, 0.0, 1.0)]
+    [InlineData(AnimationEffectDirection.Forward, 0.0, 1.0)]
+    [InlineData(AnimationEffectDirection.Reverse, 1.0, 0.0)]
     public void CrossFadeEndOpacities(AnimationEffectDirection Direction, double FirstOpacity, double SecondOpacity) {
       var Panel = new Grid();
       Panel.Children.Add(new Grid());

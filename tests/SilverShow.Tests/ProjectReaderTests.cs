@@ -18,7 +18,7 @@ namespace SilverShow.Tests {
         + "<TransitionProperties EffectType=\"tetNone\" DurationTicks=\"5000000\"/></SlideProperties>"
         + "<ComponentList><Items>" + ProjectText.Component("TSlideLabel", "Caption=\"Hello\"><Font Name=\"Arial\" Height=\"-20\"/>")
         + ProjectText.Component("TSlideSomethingNew", ">") + "</Items></ComponentList></Item>"
-        + ProjectText.Slide("Caption=\"Second\"", "<BackgroundProperties BackgroundType=\"btGradient\" GradientBeginColor=\"#FF000000\" "
+        + ProjectText.Slide("Caption=\"Second\"", "<CaptionProperties/><BackgroundProperties BackgroundType=\"btGradient\" GradientBeginColor=\"#FF000000\" "
           + "GradientEndColor=\"#FFFFFFFF\" GradientFillStyle=\"gfVert\"/>"),
         "<SyncSoundProperties AutoRepeat=\"True\"><PlaylistCollection><Items><Item FilePath=\"music\\a.mp3\"/><Item FilePath=\"b.mp3\"/>"
         + "</Items></PlaylistCollection></SyncSoundProperties>"
@@ -33,6 +33,7 @@ namespace SilverShow.Tests {
       Assert.Equal(AdvanceType.Manual, First.AdvanceType);
       Assert.Equal(TimeSpan.FromSeconds(1), Second.Duration);
       Assert.Equal(Color.FromArgb(255, 255, 0, 0), First.CaptionProperties.TextProperties.ForeColor);
+      Assert.Equal(TextProperties.DefaultForeColor, Second.CaptionProperties.TextProperties.ForeColor);
       Assert.Equal(Color.FromArgb(255, 0x10, 0x20, 0x30), ((SolidColorBrush)First.BackgroundProperties.FillBrush).Color);
       var Gradient = (LinearGradientBrush)Second.BackgroundProperties.FillBrush;
       Assert.Equal(new[] { Colors.Black, Color.FromArgb(255, 255, 255, 255) }, Gradient.GradientStops.Select(Stop => Stop.Color));
@@ -91,7 +92,7 @@ namespace SilverShow.Tests {
       Assert.Equal("p/b.png", ((BitmapImage)((ImageBrush)Brushes[0]).ImageSource).UriSource.OriginalString);
       Assert.Equal(Color.FromArgb(255, 0x11, 0x22, 0x33), ((SolidColorBrush)Brushes[4]).Color);
       Assert.Null(Brushes[5]);
-      Assert.Null(Brushes[6]);
+      Assert.Same(BackgroundProperties.DefaultFillBrush, Brushes[6]);
     }
 
     [Fact]
@@ -142,8 +143,9 @@ namespace SilverShow.Tests {
     [Fact]
     public void ToolbarCommandsSkipUnknownNamesAndMalformedTextFails() {
       SlideProject Project = ProjectReader.CreateProjectFromString(ProjectText.Of("", ProjectText.NoMusic
-        + "<ProjectProperties ToolbarCommands=\"[fcPrev,fcDance,fcMute]\"><ThumbPanelProperties/></ProjectProperties>"));
-      Assert.Equal(FullScreenCommands.fcPrev | FullScreenCommands.fcMute, Project.ProjectProperties.ToolbarCommands);
+        + "<ProjectProperties ToolbarCommands=\"[fcPrev,fcDance,fcMute,fcCopy]\"><ThumbPanelProperties/></ProjectProperties>"));
+      Assert.Equal(FullScreenCommands.fcPrev | FullScreenCommands.fcMute | FullScreenCommands.fcCopy, Project.ProjectProperties.ToolbarCommands);
+      Assert.False(Project.ProjectProperties.ToolbarCommands.HasFlag(FullScreenCommands.fcGoto));
 
       Assert.ThrowsAny<System.Xml.XmlException>(() => ProjectReader.CreateProjectFromString("<Project><SlideShow>"));
     }

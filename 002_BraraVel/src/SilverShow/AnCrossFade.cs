@@ -16,13 +16,12 @@ namespace SilverShow {
       UIElement uiRemovingChild = container.Children[0];
       UIElement uiAddingChild = container.Children[1];
         
-      // The outgoing child starts hidden; the animation below then sets its opacity from the
-      // start.
-      uiRemovingChild.Opacity = 0.0;
+      // The incoming child starts hidden; the animation below then fades it in from the start.
+      uiAddingChild.Opacity = 0.0;
 
       return new ProceduralAnimationSet(
-        new DoubleAnimation(uiAddingChild, UIElement.OpacityProperty, this.Duration, direction == AnimationEffectDirection.Forward ? 0.0 : 1.0) { Interpolation = (Ti) },
-        new DoubleAnimation(uiRemovingChild, UIElement.OpacityProperty, this.Duration, direction == AnimationEffectDirection.Forward ? 1.0 : 0.0) { Interpolation = (Ti) });
+        new DoubleAnimation(uiAddingChild, UIElement.OpacityProperty, this.Duration, direction == AnimationEffectDirection.Forward ? 1.0 : 0.0) { Interpolation = (Ti) },
+        new DoubleAnimation(uiRemovingChild, UIElement.OpacityProperty, this.Duration, direction == AnimationEffectDirection.Forward ? 0.0 : 1.0) { Interpolation = (Ti) });
     }
   }
 }

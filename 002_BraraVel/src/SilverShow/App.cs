@@ -61,15 +61,15 @@ namespace SilverShow {
     }
 
     /// <summary>
-    /// The new slide goes in under the old one, which fades out (or is cut for a None transition)
-    /// and is then removed.
+    /// The new slide goes in over the old one and fades in while the old one fades out (a None
+    /// transition cuts); the old one is then removed.
     /// </summary>
     private void SlideLoader_LoadingCompleted(object sender, EventArgs e) {
       var SlideLoader = (SlideLoader)sender;
       SlideProperties SlideProperties = SlideLoader.SlideItem.SlideProperties;
-      SlideGrid.Children.Insert(0, SlideLoader.CreateSlideContent());
+      SlideGrid.Children.Add(SlideLoader.CreateSlideContent());
       if (SlideGrid.Children.Count > 1) {
-        UIElement OldContent = SlideGrid.Children[1];
+        UIElement OldContent = SlideGrid.Children[0];
         if (SlideProperties.TransitionEffectProperties.Type == TransitionEffectType.None) {
           SlideGrid.Children.Remove(OldContent);
         } else {

@@ -15,7 +15,7 @@ namespace SlideShowProject
         fcLastSlide = 0x8,
         fcPause = 0x10,
         fcGoto = 0x20,
-        fcCopy = 0x20,
+        fcCopy = 0x10000,
         fcSave = 0x40,
         fcPrint = 0x80,
         fcRotate = 0x100,

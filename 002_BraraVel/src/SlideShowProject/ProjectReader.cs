@@ -584,9 +584,8 @@ namespace SlideShowProject
                     FontStyles.Italic : FontStyles.Normal;
                 CaptionProperties.TextProperties.FontWeight = (FontStyle & DelphiFontStyle.fsBold) != 0 ?
                     FontWeights.Bold : FontWeights.Normal;
+                CaptionProperties.TextProperties.ForeColor = Parsers.ParseColor(TextPropertiesElement.GetAttr("ForeColor"), TextProperties.DefaultForeColor);
             }
-
-            CaptionProperties.TextProperties.ForeColor = Parsers.ParseColor(TextPropertiesElement.GetAttr("ForeColor"), TextProperties.DefaultForeColor);
 
             CaptionProperties.ShadowProperties = ReadShadowProperties(CaptionPropertiesElement.Element("ShadowProperties"));
             CaptionProperties.ShapeProperties = ReadShapeProperties(CaptionPropertiesElement.Element("ShapeProperties"));
@@ -886,7 +885,7 @@ namespace SlideShowProject
             FullScreenCommandStringConverter.Add("fcLastSlide", FullScreenCommands.fcLastSlide);
             FullScreenCommandStringConverter.Add("fcPause", FullScreenCommands.fcPause);
             FullScreenCommandStringConverter.Add("fcGoto", FullScreenCommands.fcGoto);
-            FullScreenCommandStringConverter.Add("fcCopy", FullScreenCommands.fcGoto);
+            FullScreenCommandStringConverter.Add("fcCopy", FullScreenCommands.fcCopy);
             FullScreenCommandStringConverter.Add("fcSave", FullScreenCommands.fcSave);
             FullScreenCommandStringConverter.Add("fcPrint", FullScreenCommands.fcPrint);
             FullScreenCommandStringConverter.Add("fcRotate", FullScreenCommands.fcRotate); 

@@ -25,7 +25,7 @@ namespace SlideShowProject {
     }
 
     public override void Init() {
-      FillBrush = null;
+      FillBrush = DefaultFillBrush;
     }
 
     public Brush FillBrush { get; set; }
